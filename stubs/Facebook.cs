@@ -72,7 +72,7 @@ public static class FB
         else
         {
             Func<string, string> value = field =>
-                Environment.GetEnvironmentVariable("FB_" + (field == "id" ? "user_id" : field).ToUpper());
+                field == "id" ? UserId : Environment.GetEnvironmentVariable("FB_" + field.ToUpper());
             callback(new FBResult { Text = JsonSerializer.Serialize(args["fields"].Split(',')
                 .Where(field => value(field) != null).ToDictionary(field => field, value)) });
         }
