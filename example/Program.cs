@@ -4,9 +4,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    /// <summary>
-    /// Builds the scene as the Inspector would, sends Awake and returns the holder.
-    /// </summary>
+    /// <summary>Builds the scene as the Inspector would, sends Awake and returns the holder.</summary>
     public static FBHolder BuildScene()
     {
         FBHolder holder = new GameObject().AddComponent<FBHolder>();

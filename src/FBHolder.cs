@@ -14,6 +14,9 @@ public class FBHolder : MonoBehaviour
     public GameObject UIFBUserName; // to show user first name 
     /* here's of uselfull data about the player */
     Dictionary<string, string> profile;
+    // resends of a failed graph request, for each login
+    const int MaxResends = 3;
+    int pictureResends, nameResends;
     // Use this for initialization
     void Awake()
     {
@@ -96,6 +99,7 @@ public class FBHolder : MonoBehaviour
         {
             UIFBislogin.SetActive(true);
             UIFBnotlogin.SetActive(false);
+            pictureResends = nameResends = 0;
             // fb graph request call to get the profile picture of the user
             FB.API(Util.GetPictureURL("me",128,128), Facebook.HttpMethod.GET, dealWithProfilePicture);
             // fb graph request call to get the name of the user
@@ -117,9 +121,12 @@ public class FBHolder : MonoBehaviour
         if (result.Error != null)
         {
             Debug.Log("problem wit get profile picture");
-            // Any error sends the same request again at once, with no limit on attempts, and the
-            // current image stays until one succeeds.
-            FB.API(Util.GetPictureURL("me", 128, 128), Facebook.HttpMethod.GET, dealWithProfilePicture);
+            // An error sends the same request again, at most MaxResends times, and the current
+            // image stays until one succeeds.
+            if (pictureResends++ < MaxResends)
+            {
+                FB.API(Util.GetPictureURL("me", 128, 128), Facebook.HttpMethod.GET, dealWithProfilePicture);
+            }
             return;
         }
         Image userPic = UIFBAvater.GetComponent<Image>();
@@ -136,8 +143,11 @@ public class FBHolder : MonoBehaviour
         if (result.Error != null)
         {
             Debug.Log("problem wit get profile picture");
-            // Like the picture request, this repeats without limit until the name arrives.
-            FB.API("/me?fields=id,first_name", Facebook.HttpMethod.GET, DealWithUserName);
+            // Like the picture request, this repeats at most MaxResends times.
+            if (nameResends++ < MaxResends)
+            {
+                FB.API("/me?fields=id,first_name", Facebook.HttpMethod.GET, DealWithUserName);
+            }
             return;
         }
         profile = Util.DeserializeJSONProfile(result.Text);
@@ -151,7 +161,7 @@ public class FBHolder : MonoBehaviour
         // The link ends in the user id when logged in, otherwise in "quest".
         FB.Feed(
             string.Empty, //to who you wanna share 
-            "http://apps.facebook.com/" + FB.AppId + "/?chellenge_brag" + (FB.IsLoggedIn ? FB.UserId : "quest"), 
+            "http://apps.facebook.com/" + FB.AppId + "/?chellenge_brag=" + (FB.IsLoggedIn ? FB.UserId : "quest"), 
             "Check out this game",
             "I'm playing this awesome game", string.Empty, 
             "http://images.example/icon_cb.png", string.Empty, 

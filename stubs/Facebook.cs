@@ -1,5 +1,5 @@
 // Stand-in for the Facebook SDK and its Graph server: one account from FB_APP_ID, FB_USER_ID and
-// FB_FIRST_NAME; FB_GRAPH_ERRORS, read at Init, is how many times each Graph query fails first.
+// FB_FIRST_NAME; FB_GRAPH_ERRORS is how many times each Graph query fails first.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,7 +26,6 @@ public static class FB
 {
     static HideUnityDelegate hideUnity;
     static bool loggedIn;
-    static int graphErrors;
     static Dictionary<string, int> failures = new();
 
     public static string AppId => Environment.GetEnvironmentVariable("FB_APP_ID");
@@ -36,7 +35,6 @@ public static class FB
     public static void Init(InitDelegate onInit, HideUnityDelegate onHideUnity, string settings)
     {
         hideUnity = onHideUnity;
-        graphErrors = int.Parse(Environment.GetEnvironmentVariable("FB_GRAPH_ERRORS") ?? "0");
         failures.Clear();
         onInit();
     }
@@ -51,17 +49,16 @@ public static class FB
     public static void Login(string scope, FacebookDelegate callback)
     {
         loggedIn = !string.IsNullOrEmpty(UserId);
-        callback(new FBResult { Error = loggedIn ? null : "Login cancelled" });
+        callback(new FBResult());
     }
 
-    // A picture path gives a texture of that size, any other path the asked fields that are set:
-    // the id as FB_USER_ID, any other as FB_<FIELD>.
+    // A picture path gives a texture of that size, any other path the asked fields of the account.
     public static void API(string query, HttpMethod method, FacebookDelegate callback)
     {
         string[] parts = query.Split('?');
         var args = HttpUtility.ParseQueryString(parts[^1]);
         failures[query] = failures.GetValueOrDefault(query) + 1;
-        if (!IsLoggedIn || failures[query] <= graphErrors)
+        if (!IsLoggedIn || failures[query] <= int.Parse(Environment.GetEnvironmentVariable("FB_GRAPH_ERRORS") ?? "0"))
         {
             callback(new FBResult { Error = "Graph request failed" });
         }
@@ -78,10 +75,10 @@ public static class FB
         }
     }
 
-    // Prints the post's name, caption, link and picture.
+    // Prints the post's name, link and caption.
     public static void Feed(params string[] post)
     {
-        Console.WriteLine("Feed: " + string.Join(" | ", post[2], post[3], post[1], post[5]));
+        Console.WriteLine("Feed: " + string.Join(" | ", post[2], post[1], post[3]));
     }
 
     public static void AppRequest(string message, string[] to, string[] filters, string[] excludeIds,

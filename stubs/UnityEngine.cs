@@ -40,17 +40,11 @@ namespace UnityEngine
         // Calls the method of that name, public or private, on each component.
         public void SendMessage(string methodName)
         {
-            bool received = false;
             foreach (Component component in components)
             {
                 MethodInfo method = component.GetType().GetMethod(methodName,
                     BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 method?.Invoke(component, null);
-                received |= method != null;
-            }
-            if (!received)
-            {
-                Debug.Log("SendMessage " + methodName + " has no receiver!");
             }
         }
     }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static System.Environment;
 
-// Each test sets the environment it needs; every Graph query fails once, to be sent again.
+// Every Graph query fails once, to be sent again.
 public class FBHolderTests
 {
     static StringWriter output;
@@ -28,11 +28,11 @@ public class FBHolderTests
         return holder;
     }
 
-    static void AssertMenus(FBHolder holder, bool loggedIn)
+    static void AssertMenus(FBHolder holder, bool loggedIn, bool answered = true)
     {
         Assert.Equal((loggedIn, !loggedIn), (holder.UIFBislogin.activeSelf, holder.UIFBnotlogin.activeSelf));
-        Assert.Equal(loggedIn ? "Hello,Ana" : null, holder.UIFBUserName.GetComponent<Text>().text);
-        Assert.Equal(loggedIn ? new Texture2D(128, 128) : null, holder.UIFBAvater.GetComponent<Image>().sprite?.texture);
+        Assert.Equal(loggedIn && answered ? "Hello,Ana" : null, holder.UIFBUserName.GetComponent<Text>().text);
+        Assert.Equal(loggedIn && answered ? new Texture2D(128, 128) : null, holder.UIFBAvater.GetComponent<Image>().sprite?.texture);
     }
 
     [Fact]
@@ -41,6 +41,9 @@ public class FBHolderTests
         AssertMenus(Start(null), false);
         LogIn();
         AssertMenus(Program.BuildScene(), true);
+        // A request that fails four times in a row is not sent a fifth time
+        SetEnvironmentVariable("FB_GRAPH_ERRORS", "4");
+        AssertMenus(Program.BuildScene(), true, false);
     }
 
     [Fact]
@@ -69,8 +72,8 @@ public class FBHolderTests
         holder.ShareWithFriends();
         SetEnvironmentVariable("FB_USER_ID", null);
         holder.ShareWithFriends();
-        Assert.Contains("http://apps.facebook.com/7/?chellenge_brag42 |", output.ToString());
-        Assert.Contains("?chellenge_bragquest |", output.ToString());
+        Assert.Contains("http://apps.facebook.com/7/?chellenge_brag=42 |", output.ToString());
+        Assert.Contains("?chellenge_brag=quest |", output.ToString());
     }
 
     [Fact]
