@@ -21,7 +21,7 @@ public class FBHolder : MonoBehaviour
     void Awake()
     {
         //main method to intilize FB
-        FB.Init((new Facebook.InitDelegate(this.SetInit)),(new Facebook.HideUnityDelegate(this.OnHideUnity)),null);
+        FB.Init(SetInit, OnHideUnity, null);
     }
 
     /// <summary>
